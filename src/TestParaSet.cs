@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ixvotor.Core.Communicate.Tcp;
 using NationalInstruments.Visa;
 using Ivi.Visa;
 

@@ -14,20 +14,10 @@ namespace Ixvotor.User.Program
     using System.Security;
     using Ixvotor.Core.Model.ChannelMap;
     using Ixvotor.Core.Model.Enums;
+    using Ixvotor.Core.Model.Ppmu;
     using Ixvotor.Core.Model.Relay;
     using Ixvotor.Core.Primitives;
     using Ixvotor.Core.Primitives.Extend;
-    using Ixvotor.Core.Primitives.Interface;
-    using Ixvotor.Core.Primitives.ProgramHandler;
-    using Ixvotor.Core.Primitives.Report;
-    using Ixvotor.Core.Primitives.IxvotorSystem;
-    using Ixvotor.Core.Primitives.UserData;
-    using Ixvotor.Core.Primitives.Utility;
-    using Ixvotor.Core.Primitives.Utility.BBT.DTC6200;
-    using Ixvotor.Core.Primitives.Utility.BBT.DTC6300;
-    using Ixvotor.Core.Primitives.Utility.OpenCloseCalibration;
-    using Ixvotor.Core.Primitives.Utility.Ppmu;
-    using Ixvotor.Core.Primitives.Utility.RelayProtect;
     
     
     /// <summary>

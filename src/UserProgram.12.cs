@@ -1,14 +1,9 @@
 using Ixvotor.Core.Primitives;
-using Ixvotor.Core.Primitives.API;
 using Ixvotor.Core.Primitives.Extend;
 using Ixvotor.Core.Model;
-using Ixvotor.Core.Primitives.IO;
 using Ixvotor.Core.Model.Enums;
-using Ixvotor.Core.Model.Tmu;
-using Ixvotor.Core.Primitives.Instrument;
 using Ixvotor.Core.Model.Ppmu;
 using Ixvotor.Core.Model.Relay;
-using Ixvotor.Core.Primitives.Site;
 
 namespace Ixvotor.User.Program
 {

@@ -7,36 +7,8 @@ using Ixvotor.Core.Primitives;
 using Ixvotor.Core.Primitives.Extend;
 namespace Ixvotor.User.Program
 {
-    [IxvotorCode(DisplayName = "Self Calibration", Author = "dev", Time = "2023/08/04",Program = "Ixvotor", Description = "Migrate from v1.2.0")]
-    public class UserProgram : IxvotorCode
+    public partial class UserProgram : IxvotorCode
     {
-        /// <summary>
-        /// Lists all 64 channels: A01 to A16 first, then A17 to A64 in the same order as the
-        /// grounds arrays below. Forces that take this array reach every channel, but only channels
-        /// whose relays are set to Pmu are connected at that moment.
-        /// </summary>
-        static string[] allPmuChannels = new string[]
-                    {
-                        "A01","A02","A03","A04","A05","A06","A07","A08",
-                        "A09","A10","A11","A12","A13","A14","A15","A16",
-                        "A17","A21","A25","A29","A33","A37","A41","A45",
-                        "A49","A53","A57","A61","A18","A22","A26","A30",
-                        "A34","A38","A42","A46","A50","A54","A58","A62",
-                        "A19","A23","A27","A31","A35","A39","A43","A47",
-                        "A51","A55","A59","A63","A20","A24","A28","A32",
-                        "A36","A40","A44","A48","A52","A56","A60","A64"
-                    };
-
-        /// <summary>
-        /// The four groups take every fourth channel of A01 to A16, so together they cover A01 to
-        /// A16 once each, with no overlap. Each step connects one group while the other three stay
-        /// unswitched.
-        /// </summary>
-        static string[] PmuPinNames1 = new string[] { "A01", "A05", "A09", "A13" };
-        static string[] PmuPinNames2 = new string[] { "A02", "A06", "A10", "A14" };
-        static string[] PmuPinNames3 = new string[] { "A03", "A07", "A11", "A15" };
-        static string[] PmuPinNames4 = new string[] { "A04", "A08", "A12", "A16" };
-
         /// <summary>
         /// Clamp setting passed as a string to every Force call in this class. Changing it changes
         /// the clamp for every step of every test case.

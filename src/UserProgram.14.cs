@@ -1,53 +1,18 @@
 using Ixvotor.Core.Primitives.Extend;
-using Ixvotor.Core.Model.Flow;
-using Ixvotor.Core.Primitives.Instrument.Ppmu.Operation;
-using Ixvotor.Core.Primitives.Instrument.Fvmi.Operation;
-using Ixvotor.Core.Primitives.Instrument.Spmu.Operation;
-using Ixvotor.Core.Primitives.Instrument.Digitizer.HV.Operation;
-using Ixvotor.Core.Primitives.Instrument.Digitizer.HS.Operation;
-using Ixvotor.Core.Primitives.Instrument.RelayModule.Operation;
-using Ixvotor.Core.Primitives.Instrument.Pattern.Operation;
-
-using Ixvotor.Core.Primitives.Instrument.Sequencer.Operation;
-using Ixvotor.Core.Primitives.Instrument.Sequencer.Modbus.Operation;
-using Ixvotor.Core.Primitives.Instrument.PinScale.Operation;
-using Ixvotor.Core.Primitives.Instrument.Clock.Operation;
-
-using Ixvotor.Core.Service.Alarm;
 using Ixvotor.Core.Model.Enums;
-using Ixvotor.Core.Model.ResultHandler;
 using System.Collections.Generic;
 using System;
 using Ixvotor.Core.Primitives;
 using Ixvotor.Core.Model.ChannelMap;
 using System.Linq;
-using Ixvotor.Core.Model.Binning;
 using Ixvotor.Core.Model.Pattern;
 using Ixvotor.Core.Model.Ppmu;
 using Ixvotor.Core.Model.Relay;
-using Ixvotor.Core.Model.PinScale;
-using Ixvotor.Core.Model.HighSpeedDigitizer;
-using Ixvotor.Core.Model.HighVoltageDigitizer;
-using Ixvotor.Core.Model.Sequencer;
-using Ixvotor.Core.Model.Fv.Fvmi;
-using Ixvotor.Core.Primitives.Instrument.Digitizer.Modbus.Operation;
 using System.Text;
-using Ixvotor.Core.Driver.RelayModule;
-using Ixvotor.Core.Driver.Upload;
-using Ixvotor.Core.Model.Protocol;
 namespace Ixvotor.User.Program
 {
-    [IxvotorCode(DisplayName = "Self Calibration", Author = "dev", Time = "2023/08/04", Program = "Ixvotor", Description = "Migrate from v1.2.0")]
-    public class UserProgram : IxvotorCode
+    public partial class UserProgram : IxvotorCode
     {
-        /// <summary>
-        /// This clamp string is passed to every PPMU force in this class. Changing it changes the
-        /// clamp for all phases.
-        /// </summary>
-        private string CLAMP_VALUE = "5V";
-        private static string[] allPmuChannels;
-        
-        
         [IxvotorTestCase]
         public void VT_per_pin_voltage_3V(IFlowRunnerContext context)
         {
@@ -227,11 +192,10 @@ namespace Ixvotor.User.Program
             string getName = "API_DynamicPatLoadTest";                               
             var siteInfos = context.ChannelMapProvider.GetAllSiteInfos();      
             List<int> activeSites = new List<int>();                 
-            // Both arrays start with four elements. One of them is replaced by the active-site
-            // list below, and the other keeps its starting value when it is passed to the judger
-            // and the binner.
-            int[] failSites = new int[4];
-            int[] passSites = new int[4];
+            // Both arrays start empty. One of them is replaced by the active-site list below, and
+            // the other stays empty when it is passed to the judger and the binner.
+            int[] failSites = new int[0];
+            int[] passSites = new int[0];
             string patternName = "Calibration";
             bool hasfail = false;
 
@@ -252,8 +216,8 @@ namespace Ixvotor.User.Program
             }
 
           
-            // If the comparison returns no entries, hasfail stays false and passSites keeps its
-            // starting four-element array. That array is then logged and binned as passing.
+            // If the comparison returns no entries, hasfail stays false and passSites stays empty,
+            // so no site is logged or binned as passing.
             foreach (var KeyValue in CurrentDynamicPatLoador)  
             {
                 if (!KeyValue.Value)
@@ -304,11 +268,10 @@ namespace Ixvotor.User.Program
             string getName = "API_DynamicPatUpdateTest";
             var siteInfos = context.ChannelMapProvider.GetAllSiteInfos();        // 获取站点信息      
             List<int> activeSites = new List<int>();                 // 使能的工位
-            // Both arrays start with four elements. One of them is replaced by the active-site
-            // list below, and the other keeps its starting value when it is passed to the judger
-            // and the binner.
-            int[] failSites = new int[4];
-            int[] passSites = new int[4];
+            // Both arrays start empty. One of them is replaced by the active-site list below, and
+            // the other stays empty when it is passed to the judger and the binner.
+            int[] failSites = new int[0];
+            int[] passSites = new int[0];
             string patternName = "Calibration";
             bool hasfail = false;
 
@@ -340,8 +303,8 @@ namespace Ixvotor.User.Program
             }
 
           
-            // If the comparison returns no entries, hasfail stays false and passSites keeps its
-            // starting four-element array. That array is then logged and binned as passing.
+            // If the comparison returns no entries, hasfail stays false and passSites stays empty,
+            // so no site is logged or binned as passing.
             foreach (var KeyValue in CurrentDynamicPatLoador)  
             {
                 if (!KeyValue.Value)

@@ -1,12 +1,8 @@
 using Ixvotor.Core.Model.Enums;
 using Ixvotor.Core.Model.Relay;
-using Ixvotor.Core.Model.General;
 using Ixvotor.Core.Primitives;
-using Ixvotor.Core.Primitives.Enums;
 using Ixvotor.Core.Primitives.Extend;
-using Ixvotor.Core.Model.Bank;
 using Ixvotor.Core.Model.Ppmu;
-using Ixvotor.Core.Primitives.Exceptions;
 using System.Diagnostics;
 namespace Ixvotor.User.Program
 {

@@ -1,12 +1,7 @@
 using System;
-using Ixvotor.Core.Model.Device.Interface;
 using Ixvotor.Core.Model.Enums;
-using Ixvotor.Core.Model.Dcdc;
 using Ixvotor.Core.Model.Relay;
-using Ixvotor.Core.Model.Psu;
 using Ixvotor.Core.Model.Ppmu;
-using Ixvotor.Core.Model.DigitalLevel;
-using Ixvotor.Core.Model.Dso;
 using Ixvotor.Core.Primitives.Extend;
 using Ixvotor.Core.Primitives;
 

@@ -332,7 +332,7 @@ namespace Ixvotor.User.Program
             // The value is written as 48 / 1000.0 so the division is done in double; 48 / 1000 in
             // integer arithmetic would be 0 and force no current. 48 mA is 80% of the 60 mA range
             // full scale.
-            DPS.Force(allDpsPins, ForceValue: 48 / 1000.0, Mode: DpsMode.FIMV, IRange: DpsIRange.IRange60mA, VRange: VRange.On, ClampValue: CLAMP_VALUE, calibrationValue: 0);
+            DPS.Force(allDpsPins, voltage: 48 / 1000.0, Mode: DpsMode.FIMV, IRange: DpsIRange.IRange60mA, VRange: VRange.On, ClampValue: CLAMP_VALUE, currentLimit: 0);
             Delay(10);
             DPS.Measure(allDpsPins, true, "API_DPS_FIMV_60mA", EnableFilter: true);
             DpsForce0V(context);
@@ -497,41 +497,41 @@ namespace Ixvotor.User.Program
             // disconnected with RelayMode.RElayOff before the next group. As a result only one
             // group is connected at any time.
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames1, RelayState.HighCurrent, true, context);
-            // Clamp low is 1 and the slew rate is 1920 in every force of this case. Keep them
+            // Clamp low is 1 and the vrange code is 1920 in every force of this case. Keep them
             // identical across the groups so their results are comparable.
-            PPMU.Force(PmuPinNames1, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames1, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             Delay(10);
             PPMU.Measure(PmuPinNames1, true, "API_VT_voltage_0P5V_PmuPinNames1", EnableFilter: true);
             Delay(10);
             // After the measurement the group is forced in VOVEX mode at 0 before its relays open.
-            PPMU.Force(PmuPinNames1, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames1, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             RELAY.Switch(RelayMode.RElayOff);
             Delay(10);
             // The second group repeats the same connect, force, measure, VOVEX and relay-off
             // sequence under its own label.
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames2, RelayState.HighCurrent, true, context);
-            PPMU.Force(PmuPinNames2, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames2, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             Delay(10);
             PPMU.Measure(PmuPinNames2, true, "API_VT_voltage_0P5V_PmuPinNames2", EnableFilter: true);
             Delay(10);
-            PPMU.Force(PmuPinNames2, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames2, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             RELAY.Switch(RelayMode.RElayOff);
             Delay(10);
             // The third group follows the same sequence under its own label.
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames3, RelayState.HighCurrent, true, context);
-            PPMU.Force(PmuPinNames3, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames3, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             Delay(10);
             PPMU.Measure(PmuPinNames3, true, "API_VT_voltage_0P5V_PmuPinNames3", EnableFilter: true);
             Delay(10);
-            PPMU.Force(PmuPinNames3, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames3, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             RELAY.Switch(RelayMode.RElayOff);
             // The fourth group follows the same sequence under its own label.
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames4, RelayState.HighCurrent, true, context);
-            PPMU.Force(PmuPinNames4, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames4, ForceValue: 0, Mode: PpmuMode.Voltage, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             Delay(10);
             PPMU.Measure(PmuPinNames4, true, "API_VT_voltage_0P5V_PmuPinNames4", EnableFilter: true);
             Delay(10);
-            PPMU.Force(PmuPinNames4, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, slewRate: 1920, calibrationValue: 0);
+            PPMU.Force(PmuPinNames4, ForceValue: 0, Mode: PpmuMode.VOVEX, IRange: PpmuIRange.IRange60mA, VRange: VRange.On, ClampHighValue: CLAMP_VALUE, clampLowValue: 1, vrangeCode: 1920, currentLimit: 0);
             RELAY.Switch(RelayMode.RElayOff);
 
             // Binning runs once, after all four groups have been measured.

@@ -1,14 +1,10 @@
 using System.Linq;
-using Ixvotor.Core.Model.Dac;
 using Ixvotor.Core.Model.Dps;
-using Ixvotor.Core.Model.Exceptions;
 using Ixvotor.Core.Model.Ppmu;
 using Ixvotor.Core.Primitives;
 using Ixvotor.Core.Primitives.Extend;
 using Ixvotor.Core.Model.Enums;
 using Ixvotor.Core.Model.Relay;
-using Ixvotor.Core.Model.Timeset;
-using Ixvotor.Core.Model.Bias;
 
 namespace Ixvotor.User.Program
 {
