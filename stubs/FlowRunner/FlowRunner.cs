@@ -9,9 +9,9 @@ using Ixvotor.Core.Primitives.Extend;
 
 namespace FlowRunner
 {
-    public class FlowRunner
+    public class Runner
     {
-        public FlowRunner(int siteCount, TextWriter datalog)
+        public Runner(int siteCount, TextWriter datalog)
         {
             Tester = new Tester(siteCount, datalog);
             Type programType = Assembly.Load("UserProgram").GetTypes().Single(type => type.GetCustomAttribute<IxvotorCodeAttribute>() != null);
@@ -53,7 +53,7 @@ namespace FlowRunner
                 siteCount = int.Parse(names[sitesAt + 1]);
                 names.RemoveRange(sitesAt, 2);
             }
-            var runner = new FlowRunner(siteCount, Console.Out);
+            var runner = new Runner(siteCount, Console.Out);
             var known = runner.TestCases.Select(method => method.Name).ToList();
             var unknown = names.Except(known).ToList();
             if (unknown.Count > 0)
