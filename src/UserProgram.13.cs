@@ -112,7 +112,7 @@ namespace Ixvotor.User.Program
             string[] signalChannels2 = new string[] { "A02", "A06", "A10", "A14" };
             string[] signalChannels3 = new string[] { "A03", "A07", "A11", "A15" };
             string[] signalChannels4 = new string[] { "A04", "A08", "A12", "A16" };
-            // Holds exactly the channels of allPmuChannels after the first 16, in the same order,
+            // Holds exactly the channels of allPmuChannels after the first 16, A17 to A64,
             // so the forces over allPmuChannels cover this whole set.
             string[] grounds = new string[] { "A17", "A21", "A25", "A29", "A33", "A37", "A41", "A45", "A49", "A53", "A57", "A61",
                                                 "A18", "A22", "A26", "A30", "A34", "A38", "A42", "A46", "A50", "A54", "A58", "A62",
