@@ -15,19 +15,20 @@ namespace FlowRunner
         {
             Tester = new Tester(siteCount, datalog);
             Type programType = Assembly.Load("UserProgram").GetTypes().Single(type => type.GetCustomAttribute<IxvotorCodeAttribute>() != null);
-            Program = (IxvotorCode)Activator.CreateInstance(programType);
-            Program.Tester = Tester;
+            program = (IxvotorCode)Activator.CreateInstance(programType);
+            program.Tester = Tester;
         }
 
-        public Tester Tester { get; }
-        public IxvotorCode Program { get; }
+        private readonly IxvotorCode program;
 
-        public MethodInfo[] TestCases => Program.GetType().GetMethods().Where(method => method.GetCustomAttribute<IxvotorTestCaseAttribute>() != null).ToArray();
+        public Tester Tester { get; }
+
+        public MethodInfo[] TestCases => program.GetType().GetMethods().Where(method => method.GetCustomAttribute<IxvotorTestCaseAttribute>() != null).ToArray();
 
         public void Run(string testCase)
         {
             var context = new FlowRunnerContext(Tester, testCase);
-            TestCases.Single(method => method.Name == testCase).Invoke(Program, new object[] { context });
+            TestCases.Single(method => method.Name == testCase).Invoke(program, new object[] { context });
         }
 
         public void WriteSiteResults()

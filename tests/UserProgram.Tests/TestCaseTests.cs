@@ -43,7 +43,17 @@ namespace UserProgram.Tests
                 .Select(fields => (fields[1], double.Parse(fields[2], CultureInfo.InvariantCulture)))
                 .ToList();
 
-        private static string[] Group(int group) => AllPins.Where((pin, index) => index % 4 == group - 1).ToArray();
+        /// <summary>
+        /// Each 16-pin group (A01, A05, ... for group 1) reads the level under the group's label.
+        /// </summary>
+        private void AssertGroupsRead(string labelBefore, string labelAfter, double level)
+        {
+            for (int group = 1; group <= 4; group++)
+            {
+                var pins = AllPins.Where((pin, index) => index % 4 == group - 1);
+                Assert.Equal(pins.Select(pin => (pin, level)), Readings(labelBefore + group + labelAfter));
+            }
+        }
 
         private void ForceAllPins(double level)
             => runner.Tester.PPMU.Force(AllPins, level, PpmuMode.FV, PpmuIRange.I2MA, VRange.V8, "1.92");
@@ -55,11 +65,8 @@ namespace UserProgram.Tests
         {
             Run("PMU_FVMV_EXT");
 
-            for (int group = 1; group <= 4; group++)
-            {
-                Assert.Equal(Group(group).Select(pin => (pin, 3.0)), Readings("API_PMU_FVMV_EXT_PmuPinNames" + group));
-                Assert.Equal(Group(group).Select(pin => (pin, 12.0)), Readings("API_PMU_FVMV_60mA_PPN" + group + "_12V"));
-            }
+            AssertGroupsRead("API_PMU_FVMV_EXT_PmuPinNames", "", 3);
+            AssertGroupsRead("API_PMU_FVMV_60mA_PPN", "_12V", 12);
             Assert.Equal(8, runner.Tester.BinHandler.Bins.Count);
             AssertBins("API_daq");
         }
@@ -69,10 +76,7 @@ namespace UserProgram.Tests
         {
             Run("PMU_FIMV_2mA_Minus");
 
-            for (int group = 1; group <= 4; group++)
-            {
-                Assert.Equal(Group(group).Select(pin => (pin, -1E-3)), Readings("API_PMU_FIMV_2mA_Minus_PmuPinNames" + group));
-            }
+            AssertGroupsRead("API_PMU_FIMV_2mA_Minus_PmuPinNames", "", -1E-3);
         }
 
         [Fact]
@@ -82,10 +86,7 @@ namespace UserProgram.Tests
 
             Run("PMU_FVMI_5uA");
 
-            for (int group = 1; group <= 4; group++)
-            {
-                Assert.Equal(Group(group).Select(pin => (pin, 0.0)), Readings("API_PMU_FVMI_5uA_PmuPinNames" + group));
-            }
+            AssertGroupsRead("API_PMU_FVMI_5uA_PmuPinNames", "", 0);
         }
 
         [Fact]
@@ -122,11 +123,8 @@ namespace UserProgram.Tests
 
             Run("VT_ALL_PIN_3V");
 
-            for (int group = 1; group <= 4; group++)
-            {
-                Assert.Equal(Group(group).Select(pin => (pin, 0.0)), Readings("API_VT_voltage_3V_PmuPinNames" + group));
-                Assert.Equal(Group(group).Select(pin => (pin, 0.0)), Readings("API_VT_current_3V_PmuPinNames" + group));
-            }
+            AssertGroupsRead("API_VT_voltage_3V_PmuPinNames", "", 0);
+            AssertGroupsRead("API_VT_current_3V_PmuPinNames", "", 0);
         }
 
         [Fact]
