@@ -12,14 +12,21 @@ namespace VisaBench
     /// <summary>
     /// Takes ";"-separated commands. Readings triggered by TRIG SGL wait in memory (FIFO or LIFO);
     /// under TRIG AUTO a reading is taken when the DMM is read. OFORMAT DREAL gives readings as
-    /// 8-byte big-endian reals, OFORMAT ASCII as text.
+    /// 8-byte big-endian reals, OFORMAT ASCII as text. DCV, DCI and OHM set a range (a negative one
+    /// ranges itself), and a level past 1.2 times the range reads as the overload value 1E+38.
     /// </summary>
     public class Dmm3458A : Instrument
     {
         private readonly List<double> memory = new List<double>();
+        private double range = -1;
         private bool lifo;
         private bool dreal;
         private bool autoTrigger = true;
+
+        /// <summary>
+        /// The readings each trigger takes, set with NRDGS.
+        /// </summary>
+        public int ReadingsPerTrigger { get; private set; } = 1;
 
         public override void Write(string message)
         {
@@ -35,7 +42,15 @@ namespace VisaBench
                 }
                 else if (command == "TRIG SGL")
                 {
-                    memory.Add(Input);
+                    memory.AddRange(Enumerable.Repeat(Reading(), ReadingsPerTrigger));
+                }
+                else if (command.StartsWith("NRDGS "))
+                {
+                    ReadingsPerTrigger = int.Parse(command.Substring(6).Split(',')[0]);
+                }
+                else if (new[] { "DCV", "DCI", "OHM" }.Contains(command.Split(' ', ',')[0]))
+                {
+                    range = command.Length > 3 ? double.Parse(command.Substring(4), CultureInfo.InvariantCulture) : -1;
                 }
                 else if (command.StartsWith("TRIG "))
                 {
@@ -66,8 +81,10 @@ namespace VisaBench
                 memory.RemoveAt(index);
                 return Format(reading);
             }
-            return autoTrigger ? Format(Input) : null;
+            return autoTrigger ? Format(Reading()) : null;
         }
+
+        private double Reading() => range >= 0 && Math.Abs(Input) > range * 1.2 ? 1E+38 : Input;
 
         private byte[] Format(double reading)
         {

@@ -16,7 +16,10 @@ namespace Ivi.Visa
 
 namespace NationalInstruments.Visa
 {
-    public class ResourceManager
+    /// <summary>
+    /// The resource manager and its sessions hold no handle here, so disposing them releases nothing.
+    /// </summary>
+    public class ResourceManager : IDisposable
     {
         public MessageBasedSession Open(string resourceName, AccessModes accessModes, int openTimeout, out ResourceOpenStatus openStatus)
         {
@@ -24,9 +27,13 @@ namespace NationalInstruments.Visa
             openStatus = ResourceOpenStatus.Success;
             return new MessageBasedSession(new BusSession(instrument));
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class MessageBasedSession
+    public class MessageBasedSession : IDisposable
     {
         private readonly BusSession bus;
 
@@ -45,6 +52,10 @@ namespace NationalInstruments.Visa
 
         public FormattedIO FormattedIO { get; }
         public RawIO RawIO { get; }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class FormattedIO
@@ -82,11 +93,13 @@ public static class visa32
     private const int Success = 0;
     private const int Failure = -1;
     private static readonly Dictionary<int, BusSession> sessions = new Dictionary<int, BusSession>();
+    private static readonly Dictionary<int, List<int>> resourceManagers = new Dictionary<int, List<int>>();
     private static int lastHandle;
 
     public static int viOpenDefaultRM(out int sesn)
     {
         sesn = ++lastHandle;
+        resourceManagers[sesn] = new List<int>();
         return Success;
     }
 
@@ -99,10 +112,22 @@ public static class visa32
             return Failure;
         }
         sessions[vi] = new BusSession(instrument);
+        resourceManagers.GetValueOrDefault(sesn)?.Add(vi);
         return Success;
     }
 
-    public static int viClose(int vi) => sessions.Remove(vi) ? Success : Failure;
+    /// <summary>
+    /// Closes a session, or a resource manager with every session opened through it.
+    /// </summary>
+    public static int viClose(int vi)
+    {
+        if (resourceManagers.Remove(vi, out var opened))
+        {
+            opened.ForEach(session => sessions.Remove(session));
+            return Success;
+        }
+        return sessions.Remove(vi) ? Success : Failure;
+    }
 
     /// <summary>
     /// Sets the termination character or its enable; the stand-in never waits, so it keeps no time-out.
