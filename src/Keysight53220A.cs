@@ -31,11 +31,13 @@ namespace Ixvotor.User.Program
                 }
 
                 // An earlier session is closed first, so reopening does not leave two handles on
-                // the same static Globals.vi.
+                // the same static Globals.vi. Closing the earlier resource manager also closes a
+                // session that a failed init left open.
                 if (Globals.connected)
                 {
                     Globals.errorStatus = visa32.viClose(Globals.vi);
                 }
+                Globals.errorStatus = visa32.viClose(Globals.videfaultRM);
 
                 Globals.errorStatus = visa32.viOpenDefaultRM(out Globals.videfaultRM);
                 Globals.errorStatus = visa32.viOpen(Globals.videfaultRM, addr, 0, 0, out Globals.vi);
@@ -133,10 +135,11 @@ namespace Ixvotor.User.Program
                 {
                     SendCmd(cmd);
 
-                    // The %T format reads up to 2048 characters into Str; the reply must hold at
-                    // least the '#' and its digit count, or the indexing below throws outside the
-                    // try.
+                    // The %T format reads up to 2048 characters into Str. A failed read, such as no
+                    // reply within the VISA time-out, leaves Str empty and is reported as -2.
                     Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048T", Str);
+                    if (Globals.errorStatus < 0)
+                        return -2;
                 }
                 catch (Exception)
                 {
@@ -191,6 +194,7 @@ namespace Ixvotor.User.Program
         public bool CloseDMM53220A()
         {
             Globals.errorStatus = visa32.viClose(Globals.vi);
+            Globals.connected = false;
             return true;
         }
         private string GetData()

@@ -21,12 +21,13 @@ namespace			Ixvotor.User.Program
 		}
 
 		/// <summary>
-		/// Setup is skipped while the mode and range match the last ones sent, so a reading costs
-		/// only one read.
+		/// Setup is skipped while the mode, range and count match the last ones sent, so a reading
+		/// costs only one read.
 		/// </summary>
 		private bool GlobalSetup = false;
 		private KeysightMeasMode PresentMode;
 		private double PresentRange;
+		private int PresentCount;
 
 		public bool InitDMM(string address)
 		{
@@ -43,6 +44,8 @@ namespace			Ixvotor.User.Program
 				{
 					Globals.errorStatus = visa32.viClose(Globals.vi);
 				}
+				// The earlier resource manager is closed, with any session still open through it.
+				Globals.errorStatus = visa32.viClose(Globals.videfaultRM);
 
 				Globals.errorStatus = visa32.viOpenDefaultRM(out Globals.videfaultRM);
 				Globals.errorStatus = visa32.viOpen(Globals.videfaultRM, addr, 0, 0, out Globals.vi);
@@ -108,12 +111,12 @@ namespace			Ixvotor.User.Program
 			{
 				// Reconnecting resets PresentMode but not GlobalSetup, so the INIT mode is what
 				// forces setup again.
-				if (!GlobalSetup || PresentMode != funcMode || PresentRange != range)
+				if (!GlobalSetup || PresentMode != funcMode || PresentRange != range || PresentCount != count)
 				{
 					var cmds = "PRESET NORM;";		// REASSIGN THE PARAMETER DEFAULT
 					// With NRDGS n, AUTO, each trigger takes n readings. MATH STAT then lets one
 					// averaged value be read back.
-					cmds += "NRDGS" + count.ToString() + ",AUTO;";		// MANY READINGS THE PER TRIGGER EVENTS
+					cmds += "NRDGS " + count.ToString() + ",AUTO;";		// MANY READINGS THE PER TRIGGER EVENTS
 					cmds += "MEM LIFO;";				// LIFO OF THE MEASURE
 					cmds += "MFORMAT DREAL;";			// DATA SENDING FORMAT
 					cmds += "OFORMAT ASCII;";			// DATA SENDING FORMAT
@@ -147,13 +150,14 @@ namespace			Ixvotor.User.Program
 					cmds += "DISP OFF;";
 					
 
-					// The state is recorded before the send, so if SendCmd fails the next call
-					// still skips setup.
-					GlobalSetup = true;			// MUST BE SETUP ONLY ONCE!!! OR IN THE PROCESS, CHANGE THE RANGE OR MODE
+					// Setup counts as done only when SendCmd succeeds, so after a failed send the
+					// next call sends it again.
 					PresentMode = funcMode;
 					PresentRange = range;
+					PresentCount = count;
+					GlobalSetup = SendCmd(cmds);			// MUST BE SETUP ONLY ONCE!!! OR IN THE PROCESS, CHANGE THE RANGE OR MODE
 
-					return SendCmd(cmds);
+					return GlobalSetup;
 				}
 			}
 			catch (Exception)

@@ -56,11 +56,13 @@ namespace Ixvotor.User.Program
         /// <returns>Return true if the instrument connected. Otherwise, false</returns>
         public bool Init(string deviceAddress)
         {
-            // The resource manager is created again on each Init; an earlier session is not closed
-            // here.
+            // The resource manager is created again on each Init, after the earlier session and
+            // resource manager are disposed.
             ResourceOpenStatus status;
             try
             {
+                this.mbs?.Dispose();
+                this.rm?.Dispose();
                 this.rm = new NationalInstruments.Visa.ResourceManager();
                 this.mbs = (NationalInstruments.Visa.MessageBasedSession)rm.Open(deviceAddress, AccessModes.None, 1000, out status);
                 this.mbs .TerminationCharacterEnabled = true;
@@ -130,7 +132,8 @@ namespace Ixvotor.User.Program
 							rangeString = string.Format("DCV,{0:F2}", range);
 							break;
 						case Dmm3458AMeasureMode.CURR:
-							rangeString = string.Format("DCI,{0:F2}", range);
+							// F8 keeps current ranges such as 0.001 A, which F2 would round to 0.
+							rangeString = string.Format("DCI,{0:F8}", range);
 							break;
 						case Dmm3458AMeasureMode.RES:
 							rangeString = string.Format("OHM,{0:F2}", range);
@@ -217,17 +220,16 @@ namespace Ixvotor.User.Program
         {
             try
             {
-                double[] tmp_result = new double[count];
-
                 this.mbs.FormattedIO.WriteLine("MCOUNT?");				
-                // MCOUNT? gives the number of readings stored, and the count is cut to it. Slots
-                // from mc up to the requested count stay 0.
+                // MCOUNT? gives the number of readings stored, and the count is cut to it, so the
+                // array holds only readings taken.
                 int mc = int.Parse(this.mbs.FormattedIO.ReadLine());
                 
                 if (mc < count)
                 {
                     count = mc;
                 }
+                double[] tmp_result = new double[count];
                 for (int i = 0; i < count; i = checked(i + 1))
                 {
                     byte[] reg = this.mbs.RawIO.Read(8);

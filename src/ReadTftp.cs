@@ -43,8 +43,9 @@ namespace Ixvotor.User.Program
             {
                 return "";
             }
-            // Reverse changes the caller's list in place. The bytes arrive most significant first,
-            // and this makes them little-endian.
+            // The bytes arrive most significant first; a copy of the caller's list is reversed to
+            // make them little-endian.
+            data = new List<byte>(data);
             data.Reverse();
             // ToUInt64 needs at least 8 bytes and throws on fewer; beyond 8, only the last eight
             // bytes of the input are used. For example, 00 00 00 00 00 00 01 02 gives "258".

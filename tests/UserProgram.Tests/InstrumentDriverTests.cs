@@ -30,7 +30,19 @@ namespace UserProgram.Tests
         }
 
         [Fact]
-        public void NiVisaComms_multi_read_gives_the_stored_readings_then_zeros()
+        public void NiVisaComms_reads_a_current_on_the_1mA_range()
+        {
+            Attach<Dmm3458A>("GPIB0::21::INSTR", 0.0008);
+            var dmm = new NiVisaComms();
+            dmm.Init("GPIB0::21::INSTR");
+
+            Assert.True(dmm.Setup(NiVisaComms.Dmm3458AMeasureMode.CURR, 0.001));
+            dmm.TriggerSingleMeasure();
+            Assert.Equal(0.0008, dmm.SingleRead());
+        }
+
+        [Fact]
+        public void NiVisaComms_multi_read_gives_only_the_stored_readings()
         {
             var input = Attach<Dmm3458A>("GPIB0::23::INSTR", 0);
             var dmm = new NiVisaComms();
@@ -42,7 +54,7 @@ namespace UserProgram.Tests
                 dmm.TriggerSingleMeasure();
             }
 
-            Assert.Equal(new[] { 1.5, -2.5, 3.75, 0, 0 }, dmm.MultiRead(5));
+            Assert.Equal(new[] { 1.5, -2.5, 3.75 }, dmm.MultiRead(5));
         }
 
         [Fact]
@@ -65,6 +77,17 @@ namespace UserProgram.Tests
         }
 
         [Fact]
+        public void KeysightDMM3458A_sets_the_readings_per_trigger_to_the_count()
+        {
+            var meter = Attach<Dmm3458A>("GPIB0::27::INSTR", 0.5);
+            var dmm = new KeysightDMM3458A();
+            dmm.InitDMM("GPIB0::27::INSTR");
+
+            Assert.Equal(0.5, dmm.GetDmmMeasureData(KeysightDMM3458A.KeysightMeasMode.VOLT, 4, 10));
+            Assert.Equal(4, meter.ReadingsPerTrigger);
+        }
+
+        [Fact]
         public void KeysightDMM3458A_refuses_an_address_shorter_than_5()
         {
             Assert.False(new KeysightDMM3458A().InitDMM("GP0"));
@@ -83,6 +106,31 @@ namespace UserProgram.Tests
             input.Input = 1000;
             counter.InitMeasure();
             Assert.Equal(1000, counter.GetDmm53220AMeasureData());
+        }
+
+        /// <summary>
+        /// A counter that never answers R?, as one that does not reply within the VISA time-out.
+        /// </summary>
+        private class SilentCounter : Counter53220A
+        {
+            public override void Write(string message)
+            {
+                if (message.Trim() != "R?")
+                {
+                    base.Write(message);
+                }
+            }
+        }
+
+        [Fact]
+        public void Keysight53220A_reports_a_read_failure_when_the_counter_does_not_answer()
+        {
+            Attach<SilentCounter>("GPIB0::28::INSTR", 1000);
+            var counter = new Keysight53220A();
+            Assert.True(counter.InitDMM53220A("GPIB0::28::INSTR", Keysight53220A.KeysightMeasMode.FREQ));
+            counter.InitMeasure();
+
+            Assert.Equal(-2, counter.GetDmm53220AMeasureData());
         }
 
         [Fact]
