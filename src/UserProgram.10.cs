@@ -284,7 +284,7 @@ namespace Ixvotor.User.Program
         
         /// <summary>
         /// Current test case. It uses the same per-socket sequence as the voltage cases, but forces
-        /// in VOLTAGE_COMPARE mode, and its current range is R_200uA in both the force and the
+        /// in VOLTAGE_COMPARE mode, and its current range is R_2mA in both the force and the
         /// release call. No header is logged, so its results appear only under their measurement
         /// labels.
         /// </summary>
@@ -293,9 +293,9 @@ namespace Ixvotor.User.Program
         {
             //sock 1
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames1, RelayState.K7, true, context);
-            // Forces in VOLTAGE_COMPARE mode on the R_200uA current range. The relays closed just
+            // Forces in VOLTAGE_COMPARE mode on the R_2mA current range. The relays closed just
             // above must be in place first.
-            PPMU.Force(PmuPinNames1, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            PPMU.Force(PmuPinNames1, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             Delay(10);
             // The label names this case and socket. It is the key under which the result is logged
             // for binning.
@@ -303,62 +303,6 @@ namespace Ixvotor.User.Program
             Delay(10);
             // Returns the pins to high impedance with the same range arguments before the relays
             // open.
-            PPMU.Force(PmuPinNames1, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            RELAY.Switch(RelayMode.OFF);
-            Delay(10);
-            
-            //sock 2
-            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames2, RelayState.K7, true, context);
-            PPMU.Force(PmuPinNames2, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            Delay(10);
-            PPMU.Measure(PmuPinNames2, true, "API_VT_current_FVMI_2mA_PmuPinNames2");
-            Delay(10);
-            PPMU.Force(PmuPinNames2, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            RELAY.Switch(RelayMode.OFF);
-            Delay(10);
-            
-            //sock 3
-            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames3, RelayState.K7, true, context);
-            PPMU.Force(PmuPinNames3, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            Delay(10);
-            PPMU.Measure(PmuPinNames3, true, "API_VT_current_FVMI_2mA_PmuPinNames3");
-            Delay(10);
-            PPMU.Force(PmuPinNames3, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            RELAY.Switch(RelayMode.OFF);
-
-            
-            //Sock4
-            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames4, RelayState.K7, true, context);
-            PPMU.Force(PmuPinNames4, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            Delay(10);
-            PPMU.Measure(PmuPinNames4, true, "API_VT_current_FVMI_2mA_PmuPinNames4");
-            Delay(10);
-            PPMU.Force(PmuPinNames4, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            RELAY.Switch(RelayMode.OFF);
-            
-            // Binning runs once, after all four sockets have been measured.
-            BinHandle(context);
-        }
-
-        /// <summary>
-        /// Second current test case. It has the same sequence and mode as the case above, but the
-        /// current range is R_2mA in both the force and the release call.
-        /// </summary>
-        [IxvotorTestCase]
-        public void VT_current_FVMI_200uA(IFlowRunnerContext context)
-        {
-            //sock 1
-            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames1, RelayState.K7, true, context);
-            // Forces in VOLTAGE_COMPARE mode on the R_2mA current range once the relays for this
-            // socket are closed.
-            PPMU.Force(PmuPinNames1, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
-            Delay(10);
-            // This label must stay distinct from the other current case's labels so the two
-            // results do not share a log key.
-            PPMU.Measure(PmuPinNames1, true, "API_VT_current_FVMI_200uA_PmuPinNames1");
-            Delay(10);
-            // The pins go to high impedance before the relay switch below, keeping the same ranges
-            // as the force call.
             PPMU.Force(PmuPinNames1, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             RELAY.Switch(RelayMode.OFF);
             Delay(10);
@@ -367,7 +311,7 @@ namespace Ixvotor.User.Program
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames2, RelayState.K7, true, context);
             PPMU.Force(PmuPinNames2, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             Delay(10);
-            PPMU.Measure(PmuPinNames2, true, "API_VT_current_FVMI_200uA_PmuPinNames2");
+            PPMU.Measure(PmuPinNames2, true, "API_VT_current_FVMI_2mA_PmuPinNames2");
             Delay(10);
             PPMU.Force(PmuPinNames2, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             RELAY.Switch(RelayMode.OFF);
@@ -377,7 +321,7 @@ namespace Ixvotor.User.Program
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames3, RelayState.K7, true, context);
             PPMU.Force(PmuPinNames3, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             Delay(10);
-            PPMU.Measure(PmuPinNames3, true, "API_VT_current_FVMI_200uA_PmuPinNames3");
+            PPMU.Measure(PmuPinNames3, true, "API_VT_current_FVMI_2mA_PmuPinNames3");
             Delay(10);
             PPMU.Force(PmuPinNames3, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             RELAY.Switch(RelayMode.OFF);
@@ -387,9 +331,65 @@ namespace Ixvotor.User.Program
             IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames4, RelayState.K7, true, context);
             PPMU.Force(PmuPinNames4, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             Delay(10);
-            PPMU.Measure(PmuPinNames4, true, "API_VT_current_FVMI_200uA_PmuPinNames4");
+            PPMU.Measure(PmuPinNames4, true, "API_VT_current_FVMI_2mA_PmuPinNames4");
             Delay(10);
             PPMU.Force(PmuPinNames4, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_2mA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            RELAY.Switch(RelayMode.OFF);
+            
+            // Binning runs once, after all four sockets have been measured.
+            BinHandle(context);
+        }
+
+        /// <summary>
+        /// Second current test case. It has the same sequence and mode as the case above, but the
+        /// current range is R_200uA in both the force and the release call.
+        /// </summary>
+        [IxvotorTestCase]
+        public void VT_current_FVMI_200uA(IFlowRunnerContext context)
+        {
+            //sock 1
+            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames1, RelayState.K7, true, context);
+            // Forces in VOLTAGE_COMPARE mode on the R_200uA current range once the relays for this
+            // socket are closed.
+            PPMU.Force(PmuPinNames1, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            Delay(10);
+            // This label must stay distinct from the other current case's labels so the two
+            // results do not share a log key.
+            PPMU.Measure(PmuPinNames1, true, "API_VT_current_FVMI_200uA_PmuPinNames1");
+            Delay(10);
+            // The pins go to high impedance before the relay switch below, keeping the same ranges
+            // as the force call.
+            PPMU.Force(PmuPinNames1, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            RELAY.Switch(RelayMode.OFF);
+            Delay(10);
+            
+            //sock 2
+            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames2, RelayState.K7, true, context);
+            PPMU.Force(PmuPinNames2, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            Delay(10);
+            PPMU.Measure(PmuPinNames2, true, "API_VT_current_FVMI_200uA_PmuPinNames2");
+            Delay(10);
+            PPMU.Force(PmuPinNames2, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            RELAY.Switch(RelayMode.OFF);
+            Delay(10);
+            
+            //sock 3
+            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames3, RelayState.K7, true, context);
+            PPMU.Force(PmuPinNames3, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            Delay(10);
+            PPMU.Measure(PmuPinNames3, true, "API_VT_current_FVMI_200uA_PmuPinNames3");
+            Delay(10);
+            PPMU.Force(PmuPinNames3, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            RELAY.Switch(RelayMode.OFF);
+
+            
+            //Sock4
+            IxvotorSystem.Relay.GetRelayCmdByPinName(PmuPinNames4, RelayState.K7, true, context);
+            PPMU.Force(PmuPinNames4, 0, PpmuMode.VOLTAGE_COMPARE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
+            Delay(10);
+            PPMU.Measure(PmuPinNames4, true, "API_VT_current_FVMI_200uA_PmuPinNames4");
+            Delay(10);
+            PPMU.Force(PmuPinNames4, 0, PpmuMode.HIGH_IMPEDANCE, PpmuIRange.R_200uA, VRange.V_6P00, CLAMP_VALUE, 1, 1920);
             RELAY.Switch(RelayMode.OFF);
             
             // Binning runs once for this case, after every socket has been released.

@@ -315,9 +315,7 @@ namespace Ixvotor.User.Program
             Delay(10);
             PPMU.Measure(grounds, true, "API_VT_per_pin_voltage_A17_A64", 1, 0);
             Delay(10);
-            // This restore force uses the 200uA range, unlike the preceding force of this step and
-            // the matching forces for groups 1 to 3.
-            PPMU.Force(allPmuChannels, 0, PpmuMode.FVMV, PpmuIRange.Use200uA, VRange.RangeG2V, CLAMP_VALUE, 1, 1920, 0);
+            PPMU.Force(allPmuChannels, 0, PpmuMode.FVMV, PpmuIRange.Use2000uA, VRange.RangeG2V, CLAMP_VALUE, 1, 1920, 0);
             Delay(10);
             IxvotorSystem.Relay.GetRelayCmdAllChannel(RelayMode.BoundaryScan, true, context);
             Delay(10);

@@ -165,7 +165,7 @@ namespace Ixvotor.User.Program
             Delay(10);
             
             //'Close ForceON
-            PPMU.Force(allPmuChannels, 0.0, PpmuMode.FV, PpmuIRange.I200UA, VRange.V8, CLAMP_VALUE, 1, 1920, 0);
+            PPMU.Force(allPmuChannels, 0.0, PpmuMode.FV, PpmuIRange.I2MA, VRange.V8, CLAMP_VALUE, 1, 1920, 0);
             Delay(10);
             
             IxvotorSystem.Relay.GetRelayCmdAllChannel(RelayMode.KL, true, context);

@@ -32,12 +32,12 @@ namespace Ixvotor.User.Program
             PPMU.Force(PmuPinNames1, 0.000, PpmuMode.FIMV, PpmuIRange.I20UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
             RELAY.Switch(RelayMode.DISCONNECT);
             RELAY.Switch(RelayMode.CONNECT);
-            PPMU.Force(PmuPinNames2, 0.000, PpmuMode.FIMV, PpmuIRange.I200UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
-            PPMU.Force(PmuPinNames2, 0.00001, PpmuMode.FIMV, PpmuIRange.I200UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
+            PPMU.Force(PmuPinNames2, 0.000, PpmuMode.FIMV, PpmuIRange.I20UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
+            PPMU.Force(PmuPinNames2, 0.00001, PpmuMode.FIMV, PpmuIRange.I20UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
             Delay(10);
             PPMU.Measure(PmuPinNames2, true, "API_PMU_FIMV_20uA_PmuPinNames2");
             Delay(10);
-            PPMU.Force(PmuPinNames2, 0.000, PpmuMode.FIMV, PpmuIRange.I200UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
+            PPMU.Force(PmuPinNames2, 0.000, PpmuMode.FIMV, PpmuIRange.I20UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
             RELAY.Switch(RelayMode.DISCONNECT);
             RELAY.Switch(RelayMode.CONNECT);
             PPMU.Force(PmuPinNames3, 0.000, PpmuMode.FIMV, PpmuIRange.I20UA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);

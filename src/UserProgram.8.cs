@@ -269,7 +269,7 @@ namespace Ixvotor.User.Program
             Delay(10);
             // The label is the key this reading is logged under. Each test uses its own label so
             // results do not overwrite one another.
-            DPS.Measure(allDpsPins, true, "API_DPS_FVMV_1A", 1);
+            DPS.Measure(allDpsPins, true, "API_DPS_FVMI_1A", 1);
             Delay(10);
             // The outputs go back to 0 V before the temperature read. The next test also begins by
             // forcing 0 V, so every test starts and ends at 0 V.
@@ -421,9 +421,9 @@ namespace Ixvotor.User.Program
             DPS.Relay(allDpsPins, DpsRelayState.Relay_1A);//Switch RELAY 1A
             Delay(10);
 
-            // 12 V is requested here, and the voltage range argument is the same as in the 3.3 V
-            // pass.
-            DPS.Force(allDpsPins, 12, DpsMode.FVMV, DpsIRange.IRange_3A, VRange.VRange_8V, CLAMP_VALUE, 0);//设置为FVMV模式，需要设置合理的Clamp范围
+            // 12 V is requested here, so the voltage range is the 16 V one, not the 8 V range of the
+            // 3.3 V pass.
+            DPS.Force(allDpsPins, 12, DpsMode.FVMV, DpsIRange.IRange_3A, VRange.VRange_16Vol, CLAMP_VALUE, 0);//设置为FVMV模式，需要设置合理的Clamp范围
             Delay(10);
             // This label differs from the 3.3 V pass, so the two readings stay separate in the
             // log.
@@ -462,7 +462,7 @@ namespace Ixvotor.User.Program
             DPS.Relay(allDpsPins, DpsRelayState.Relay_60mA);//Switch RELAY 60mA
             Delay(10);
 
-            DPS.Force(allDpsPins, 12, DpsMode.FVMV, DpsIRange.IRange_200mA, VRange.VRange_8V, CLAMP_VALUE, 0);//设置为FVMV模式，需要设置合理的Clamp范围
+            DPS.Force(allDpsPins, 12, DpsMode.FVMV, DpsIRange.IRange_200mA, VRange.VRange_16Vol, CLAMP_VALUE, 0);//设置为FVMV模式，需要设置合理的Clamp范围
             Delay(10);
             // This label keeps the 12 V result apart from the 3 V result above.
             DPS.Measure(allDpsPins, true, "API_DPS_FVMV_60mA_12V", 1);

@@ -17,6 +17,7 @@ namespace UserProgram.Tests
     public class TestCaseTests
     {
         private static readonly string[] AllPins = Enumerable.Range(1, 64).Select(n => "A" + n.ToString("00")).ToArray();
+        private static readonly string[] DpsPins = Enumerable.Range(1, 8).Select(n => "DPS" + n).ToArray();
         private readonly StringWriter datalog = new StringWriter();
         private readonly Runner runner;
 
@@ -58,6 +59,9 @@ namespace UserProgram.Tests
         private void ForceAllPins(double level)
             => runner.Tester.PPMU.Force(AllPins, level, PpmuMode.FV, PpmuIRange.I2MA, VRange.V8, "1.92");
 
+        private void AssertRange(IEnumerable<string> pins, PpmuIRange range)
+            => Assert.All(pins, pin => Assert.Equal<Enum>(range, runner.Tester.PPMU.Pins[pin].IRange));
+
         private void AssertBins(string bin) => Assert.All(runner.Tester.BinHandler.Bins.Values, value => Assert.Equal(bin, value));
 
         [Fact]
@@ -77,6 +81,15 @@ namespace UserProgram.Tests
             Run("PMU_FIMV_2mA_Minus");
 
             AssertGroupsRead("API_PMU_FIMV_2mA_Minus_PmuPinNames", "", -1E-3);
+        }
+
+        [Fact]
+        public void PMU_FIMV_20uA_forces_every_group_on_the_20uA_range()
+        {
+            Run("PMU_FIMV_20uA");
+
+            AssertGroupsRead("API_PMU_FIMV_20uA_PmuPinNames", "", 1E-5);
+            AssertRange(AllPins, PpmuIRange.I20UA);
         }
 
         [Fact]
@@ -109,11 +122,32 @@ namespace UserProgram.Tests
         }
 
         [Fact]
+        public void DPS_1A_and_60mA_cases_log_each_level_under_its_own_label()
+        {
+            Run("DPS_FVMI_1A", "DPS_FVMV_1A", "DPS_FVMV_60mA");
+
+            Assert.Equal(DpsPins.Select(pin => (pin, 0.0)), Readings("API_DPS_FVMI_1A"));
+            Assert.Equal(DpsPins.Select(pin => (pin, 3.3)), Readings("API_DPS_FVMV_1A"));
+            Assert.Equal(DpsPins.Select(pin => (pin, 12.0)), Readings("API_DPS_FVMV_1A_12V"));
+            Assert.Equal(DpsPins.Select(pin => (pin, 12.0)), Readings("API_DPS_FVMV_60mA_12V"));
+        }
+
+        [Fact]
         public void DPS_FIMV_60mA_reads_48mA()
         {
             Run("DPS_FIMV_60mA");
 
             Assert.Equal(Enumerable.Range(1, 8).Select(n => ("DPS" + n, 0.048)), Readings("API_DPS_FIMV_60mA"));
+        }
+
+        [Fact]
+        public void VT_current_cases_measure_on_the_range_they_name()
+        {
+            Run("VT_current_FVMI_2mA");
+            AssertRange(AllPins, PpmuIRange.R_2mA);
+
+            Run("VT_current_FVMI_200uA");
+            AssertRange(AllPins, PpmuIRange.R_200uA);
         }
 
         [Fact]
