@@ -103,12 +103,9 @@ namespace Ixvotor.Core.Primitives
         public Dictionary<string, DpsRelayState> RelayStates { get; } = new Dictionary<string, DpsRelayState>();
 
         /// <summary>
-        /// The span of the voltage ranges named for it: a voltage forced past it stops at the span.
+        /// The span of the 8 V and 16 V ranges: a voltage forced past it stops at the span.
         /// </summary>
-        private static readonly Dictionary<VRange, double> spans = new Dictionary<VRange, double>
-        {
-            [VRange.VRange_8V] = 8, [VRange.RANGE_8V] = 8, [VRange.V8] = 8, [VRange.VRange_16Vol] = 16, [VRange.V16V] = 16,
-        };
+        private static readonly Dictionary<VRange, double> spans = new Dictionary<VRange, double> { [VRange.VRange_8V] = 8, [VRange.VRange_16Vol] = 16 };
 
         public void Force(string[] pinNames, double voltage, DpsMode Mode, DpsIRange IRange, VRange VRange, string ClampValue, double currentLimit = 0)
             => Set(pinNames, Mode != DpsMode.FIMV && spans.TryGetValue(VRange, out double span) ? Math.Clamp(voltage, -span, span) : voltage, Mode, IRange, VRange);

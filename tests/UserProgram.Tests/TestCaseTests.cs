@@ -59,8 +59,8 @@ namespace UserProgram.Tests
         private void ForceAllPins(double level)
             => runner.Tester.PPMU.Force(AllPins, level, PpmuMode.FV, PpmuIRange.I2MA, VRange.V8, "1.92");
 
-        private void AssertRange(IEnumerable<string> pins, PpmuIRange range)
-            => Assert.All(pins, pin => Assert.Equal<Enum>(range, runner.Tester.PPMU.Pins[pin].IRange));
+        private void AssertAllPinsOn(PpmuIRange range)
+            => Assert.All(AllPins, pin => Assert.Equal<Enum>(range, runner.Tester.PPMU.Pins[pin].IRange));
 
         private void AssertBins(string bin) => Assert.All(runner.Tester.BinHandler.Bins.Values, value => Assert.Equal(bin, value));
 
@@ -89,7 +89,7 @@ namespace UserProgram.Tests
             Run("PMU_FIMV_20uA");
 
             AssertGroupsRead("API_PMU_FIMV_20uA_PmuPinNames", "", 1E-5);
-            AssertRange(AllPins, PpmuIRange.I20UA);
+            AssertAllPinsOn(PpmuIRange.I20UA);
         }
 
         [Fact]
@@ -116,9 +116,8 @@ namespace UserProgram.Tests
         {
             Run("DPS_per_pin");
 
-            var dpsPins = Enumerable.Range(1, 8).Select(n => "DPS" + n).ToArray();
-            Assert.Equal(dpsPins.Select(pin => (pin, 3.0)), Readings("API_DPS_per_pin"));
-            Assert.Equal(dpsPins.Select(pin => (pin, 12.0)), Readings("API_DPS_per_pin_12V"));
+            Assert.Equal(DpsPins.Select(pin => (pin, 3.0)), Readings("API_DPS_per_pin"));
+            Assert.Equal(DpsPins.Select(pin => (pin, 12.0)), Readings("API_DPS_per_pin_12V"));
         }
 
         [Fact]
@@ -137,17 +136,17 @@ namespace UserProgram.Tests
         {
             Run("DPS_FIMV_60mA");
 
-            Assert.Equal(Enumerable.Range(1, 8).Select(n => ("DPS" + n, 0.048)), Readings("API_DPS_FIMV_60mA"));
+            Assert.Equal(DpsPins.Select(pin => (pin, 0.048)), Readings("API_DPS_FIMV_60mA"));
         }
 
         [Fact]
         public void VT_current_cases_measure_on_the_range_they_name()
         {
             Run("VT_current_FVMI_2mA");
-            AssertRange(AllPins, PpmuIRange.R_2mA);
+            AssertAllPinsOn(PpmuIRange.R_2mA);
 
             Run("VT_current_FVMI_200uA");
-            AssertRange(AllPins, PpmuIRange.R_200uA);
+            AssertAllPinsOn(PpmuIRange.R_200uA);
         }
 
         [Fact]
