@@ -42,7 +42,7 @@ namespace VisaBench
                 }
                 else if (command == "TRIG SGL")
                 {
-                    memory.AddRange(Enumerable.Repeat(Reading(), ReadingsPerTrigger));
+                    memory.Add(Reading());
                 }
                 else if (command.StartsWith("NRDGS "))
                 {

@@ -112,7 +112,7 @@ public static class visa32
             return Failure;
         }
         sessions[vi] = new BusSession(instrument);
-        resourceManagers.GetValueOrDefault(sesn)?.Add(vi);
+        resourceManagers[sesn].Add(vi);
         return Success;
     }
 
