@@ -6,7 +6,7 @@ using Ixvotor.Core.Primitives.Extend;
 
 namespace Ixvotor.User.Program
 {
-    public partial class UserProgram : IxvotorCode // UserProgram - Start
+    public partial class UserProgram : IxvotorCode
     {
         /// <summary>
         /// Test case for the first voltage level. It runs the same sequence on each of the four
@@ -395,5 +395,5 @@ namespace Ixvotor.User.Program
             // Binning runs once for this case, after every socket has been released.
             BinHandle(context);
         }
-    } // UserProgram - End
+    }
 }
