@@ -120,7 +120,7 @@ namespace Ixvotor.User.Program
             RELAY.Switch(RelayMode.CONNECT);
             // Each pass measures one channel while all channels are forced, so the 64 results come
             // out in the order of allPmuChannels, one per pass under the same label.
-            for (int count = 0; count < 64; count++)
+            for (int count = 0; count < allPmuChannels.Length; count++)
             {
                 // Every pass first returns all channels to 0 V in FVMI and opens the relays before
                 // forcing the test voltage, so no channel carries voltage while its relay state
@@ -133,9 +133,8 @@ namespace Ixvotor.User.Program
                 PPMU.Force(allPmuChannels, 3.000, PpmuMode.FVMV, PpmuIRange.I64MA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);
                 String[] PmuChannelsForNear;
                 // The last channel has no next one, so it takes the channel before it as its
-                // neighbour: count 63 switches channel 62. Every other count switches count + 1,
-                // so allPmuChannels must hold at least 64 entries or the indexing throws.
-                if (count != 63)
+                // neighbour. Every other count switches count + 1.
+                if (count != allPmuChannels.Length - 1)
                 {
                     PmuChannelsForNear = new String[] { allPmuChannels[count + 1] };
                 }
@@ -164,7 +163,7 @@ namespace Ixvotor.User.Program
 
             // This loop repeats the 3 V pass at 12 V, with 10 ms waits after forcing and after
             // switching that the 3 V pass does not have.
-            for (int count = 0; count < 64; count++)
+            for (int count = 0; count < allPmuChannels.Length; count++)
             {
 
                 PPMU.Force(allPmuChannels, 0.000, PpmuMode.FVMI, PpmuIRange.I2MA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);//PMU
@@ -173,7 +172,7 @@ namespace Ixvotor.User.Program
                 PPMU.Force(allPmuChannels, 12.000, PpmuMode.FVMV, PpmuIRange.I64MA, VRange.AUTO, CLAMP_VALUE, 1, 1920, 0);//PPMU
                 Delay(10);
                 String[] PmuChannelsForNear;
-                if (count != 63)
+                if (count != allPmuChannels.Length - 1)
                 {
                     PmuChannelsForNear = new String[] { allPmuChannels[count + 1] };
                 }

@@ -29,9 +29,8 @@ namespace Ixvotor.User.Program
 
         static UserProgram()
         {
-            // Fills channel names A01 to A64, the same naming the four group tables use. The loop
-            // bound and the array size of 64 must stay equal.
-            for(int i = 0; i < 64; i++)
+            // Fills channel names A01 to A64, the same naming the four group tables use.
+            for(int i = 0; i < allPmuChannels.Length; i++)
             {
                 if(i<9)
                 {
@@ -47,8 +46,8 @@ namespace Ixvotor.User.Program
                     allPmuChannels[i] = "A"+(i+1); 
                 }  
             }
-            // Pin names run DPS1 to DPS8, matching the array size of 8.
-            for(int i = 0; i < 8; i++)
+            // Pin names run DPS1 to DPS8.
+            for(int i = 0; i < allDpsPins.Length; i++)
                 allDpsPins[i] = "DPS"+(i+1); 
         }
         /// <summary>
