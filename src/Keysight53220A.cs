@@ -122,18 +122,15 @@ namespace Ixvotor.User.Program
         }
         private double ReturnReadings()
         {
-            var cmd = string.Empty;
             var Str = new StringBuilder(2048);
             var timeoutCount = 0;
             var count = 0;
             while (true)
             {
 
-                cmd = "R?";
-
                 try
                 {
-                    SendCmd(cmd);
+                    SendCmd("R?");
 
                     // The %T format reads up to 2048 characters into Str. A failed read, such as no
                     // reply within the VISA time-out, leaves Str empty and is reported as -2.

@@ -98,11 +98,7 @@ namespace			Ixvotor.User.Program
 				return 0;
 			}
 
-			var measure = ReturnReadings(funcMode, range);
-
-			
-
-			return measure;
+			return ReturnReadings(funcMode, range);
 		}
 
 		private bool Setup(int count, KeysightMeasMode funcMode, double range)

@@ -202,8 +202,7 @@ namespace Ixvotor.User.Program
 		
 				byte[] tmp = this.mbs.RawIO.Read(8);
 				Array.Reverse(tmp);
-				double result = BitConverter.ToDouble(tmp, 0);
-				return result;
+				return BitConverter.ToDouble(tmp, 0);
 			}
 			catch (Exception exp)
 			{
@@ -230,14 +229,14 @@ namespace Ixvotor.User.Program
                     count = mc;
                 }
                 double[] tmp_result = new double[count];
-                for (int i = 0; i < count; i = checked(i + 1))
+                for (int i = 0; i < count; i++)
                 {
                     byte[] reg = this.mbs.RawIO.Read(8);
                     // A raw read may return fewer than 8 bytes, so reading continues until one
                     // full double has arrived.
                     while (reg.Length < 8)
                     {
-                        int remain = checked(8 - reg.Length);
+                        int remain = 8 - reg.Length;
                         byte[] additional = this.mbs.RawIO.Read(remain);
                         reg = reg.Concat(additional).ToArray();
                     }

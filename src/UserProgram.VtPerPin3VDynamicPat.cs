@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using Ixvotor.Core.Primitives;
 using Ixvotor.Core.Model.ChannelMap;
-using System.Linq;
 using Ixvotor.Core.Model.Pattern;
 using Ixvotor.Core.Model.Ppmu;
 using Ixvotor.Core.Model.Relay;
@@ -351,61 +350,61 @@ namespace Ixvotor.User.Program
         /// <param name="failSites"> 测试不通过的工位</param>
         private void TestAction_1(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
-            passSites.AddRange(new int[] { 0,1,2,3 }.ToList());
-            failSites.AddRange(new int[] { 4,5,6,7 }.ToList());
+            passSites.AddRange(new int[] { 0,1,2,3 });
+            failSites.AddRange(new int[] { 4,5,6,7 });
         }
 
         private void TestAction_2(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
-            passSites.AddRange(new int[] { 0 }.ToList());
+            passSites.AddRange(new int[] { 0 });
 
-            failSites.AddRange(new int[] { 1, 2, 3 }.ToList());
+            failSites.AddRange(new int[] { 1, 2, 3 });
         }
 
         private void TestAction_4(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
-            passSites.AddRange(new int[] { 0 }.ToList());
+            passSites.AddRange(new int[] { 0 });
             // An empty array is added, so failSites is left unchanged.
-            failSites.AddRange(new int[] { }.ToList());
+            failSites.AddRange(new int[] { });
         }
 
         private void TestAction_5(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
 
 
-            passSites.AddRange(new int[] { 1 }.ToList());
+            passSites.AddRange(new int[] { 1 });
 
-            failSites.AddRange(new int[] { 2, 3 }.ToList());
+            failSites.AddRange(new int[] { 2, 3 });
         }
 
         private void TestAction_7(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
 
 
-            passSites.AddRange(new int[] { 1 }.ToList());
+            passSites.AddRange(new int[] { 1 });
 
-            failSites.AddRange(new int[] { 2, 3 }.ToList());
+            failSites.AddRange(new int[] { 2, 3 });
         }
 
         private void TestAction_8(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
 
 
-            passSites.AddRange(new int[] { 3 }.ToList());
-            failSites.AddRange(new int[] { 2 }.ToList());
+            passSites.AddRange(new int[] { 3 });
+            failSites.AddRange(new int[] { 2 });
         }
         /// <summary>
         /// Adds only passing sites; failSites is left unchanged.
         /// </summary>
         private void TestAction_3(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
-            passSites.AddRange(new int[] {4,5,6,7 }.ToList());
+            passSites.AddRange(new int[] {4,5,6,7 });
         }
 
         private void TestAction_6(IFlowRunnerContext context, List<int> passSites, List<int> failSites)
         {
-            passSites.AddRange(new int[] {4,5 }.ToList());
-            failSites.AddRange(new int[] {6,7 }.ToList());
+            passSites.AddRange(new int[] {4,5 });
+            failSites.AddRange(new int[] {6,7 });
         }
     }
 }
