@@ -33,25 +33,25 @@ namespace Ixvotor.User.Program
         {
             string[] pinNames = new string[] {
                     "A02"};
-            AcTimingSetting dtc1setting = new AcTimingSetting();
-            dtc1setting.Period = 200;
-            dtc1setting.PinName = pinNames;
-            dtc1setting.FmtMode = FmtMode.NRZ;
-            dtc1setting.EdgeInfo = new Ixvotor.Core.Model.ACTiming.EdgeInfo();
-            dtc1setting.EdgeInfo.Ons = 0;
-            dtc1setting.EdgeInfo.Data = 0;
-            dtc1setting.EdgeInfo.Return = 0;
-            dtc1setting.EdgeInfo.Open = 0;
-            dtc1setting.EdgeInfo.Close = 0;
-            dtc1setting.EdgeInfo.CompareMode = Ixvotor.Core.Model.Pattern.CompareMode.CompareLow;
-            this.PATTERN.AcTiming.Set(dtc1setting);
+            AcTimingSetting acTimingSetting = new AcTimingSetting();
+            acTimingSetting.Period = 200;
+            acTimingSetting.PinName = pinNames;
+            acTimingSetting.FmtMode = FmtMode.NRZ;
+            acTimingSetting.EdgeInfo = new Ixvotor.Core.Model.ACTiming.EdgeInfo();
+            acTimingSetting.EdgeInfo.Ons = 0;
+            acTimingSetting.EdgeInfo.Data = 0;
+            acTimingSetting.EdgeInfo.Return = 0;
+            acTimingSetting.EdgeInfo.Open = 0;
+            acTimingSetting.EdgeInfo.Close = 0;
+            acTimingSetting.EdgeInfo.CompareMode = Ixvotor.Core.Model.Pattern.CompareMode.CompareLow;
+            this.PATTERN.AcTiming.Set(acTimingSetting);
             this.RELAY.Switch(RelayMode.IFV);
             Ixvotor.Core.Model.Pattern.Result runResult = this.PATTERN.Burst("ram_5M_1KLn", pinNames, 100, true, true, false);
             IxvotorSystem.ClearAllError.ClearErrorMemory(context);
             this.LogRawText(string.Format("{0} Result: {1}{2:yyyy/MM/dd HH:mm:ss.fff}", context.TestItemInfo.Name, Environment.NewLine, DateTime.Now));
             this.LogRawText(runResult);
-            dtc1setting.Period = 50;
-            this.PATTERN.AcTiming.Set(dtc1setting);
+            acTimingSetting.Period = 50;
+            this.PATTERN.AcTiming.Set(acTimingSetting);
             Ixvotor.Core.Model.Pattern.Result runResult2 = this.PATTERN.Burst("ram_20M_250Ln", pinNames, 20, true, true, false);
             IxvotorSystem.ClearAllError.ClearErrorMemory(context);
             this.LogRawText(string.Format("{0} Result: {1}{2:yyyy/MM/dd HH:mm:ss.fff}", context.TestItemInfo.Name, Environment.NewLine, DateTime.Now));
@@ -181,18 +181,16 @@ namespace Ixvotor.User.Program
 
             List<Ixvotor.Core.Model.ChannelMap.SiteInfo> sites = context.ChannelMapProvider.GetAllSiteInfos();
 
-            IxvotorSystem.FlowNode _FN = new IxvotorSystem.FlowNode(context, allNodes, sites);
+            IxvotorSystem.FlowNode flowNode = new IxvotorSystem.FlowNode(context, allNodes, sites);
 
-            string _temp_report = _FN.Start();
-            _FN.GetSiteNodeSiteNoMsg();
+            string report = flowNode.Start();
+            flowNode.GetSiteNodeSiteNoMsg();
 
-            int[] _Fail_Sites;
+            int[] failSites = flowNode.GetFailSites();
 
-            _Fail_Sites = _FN.GetFailSites();
-
-            context.Judger.UpdateSiteState(_Fail_Sites);
+            context.Judger.UpdateSiteState(failSites);
             
-            this.LogRawText(_temp_report);
+            this.LogRawText(report);
         }
 
         [IxvotorTestCase()]

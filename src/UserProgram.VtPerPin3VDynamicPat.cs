@@ -188,7 +188,7 @@ namespace Ixvotor.User.Program
         [IxvotorTestCase]
         public void DynamicPatLoadTest(IFlowRunnerContext context)
         {
-            string getName = "API_DynamicPatLoadTest";                               
+            string binName = "API_DynamicPatLoadTest";                               
             var siteInfos = context.ChannelMapProvider.GetAllSiteInfos();      
             List<int> activeSites = new List<int>();                 
             // Both arrays start empty. One of them is replaced by the active-site list below, and
@@ -198,17 +198,17 @@ namespace Ixvotor.User.Program
             string patternName = "Calibration";
             bool hasfail = false;
 
-            //Step1. Create a CurrentDynamicPatLoador
-            var CurrentDynamicPatLoador = base.PATTERN.CompareRamPat(context, patternName);
+            // Compares each site's pattern memory with the pattern; true where they match.
+            var siteResults = base.PATTERN.CompareRamPat(context, patternName);
 
 
 
             // Save result's info.
-            StringBuilder KBinInfoBuilder = new StringBuilder();
+            StringBuilder resultInfo = new StringBuilder();
             // Header of the raw-text log: test item name, the time to the millisecond, then the
             // log name. One key:value line follows for each compared entry, then the pass and fail
             // site lists.
-            KBinInfoBuilder.AppendLine($"{context.TestItemInfo.Name} Result: {Environment.NewLine}{DateTime.Now:yyyy/MM/dd HH:mm:ss.fff}{Environment.NewLine}{getName}:");
+            resultInfo.AppendLine($"{context.TestItemInfo.Name} Result: {Environment.NewLine}{DateTime.Now:yyyy/MM/dd HH:mm:ss.fff}{Environment.NewLine}{binName}:");
             for (int index = 0; index < siteInfos.Count; index++)
             {
                 activeSites.Add(siteInfos[index].No);
@@ -217,11 +217,11 @@ namespace Ixvotor.User.Program
           
             // If the comparison returns no entries, hasfail stays false and passSites stays empty,
             // so no site is logged or binned as passing.
-            foreach (var KeyValue in CurrentDynamicPatLoador)  
+            foreach (var siteResult in siteResults)  
             {
-                if (!KeyValue.Value)
+                if (!siteResult.Value)
                 {
-                    KBinInfoBuilder.AppendLine($"{KeyValue.Key}:{KeyValue.Value}");
+                    resultInfo.AppendLine($"{siteResult.Key}:{siteResult.Value}");
                     // One false entry fails every active site together: the whole site list is
                     // copied into failSites and the loop stops, so later entries are neither
                     // checked nor logged.
@@ -234,37 +234,37 @@ namespace Ixvotor.User.Program
                     // Sites are not judged one by one. Every true entry copies the full active
                     // list into passSites, and the last entry seen decides hasfail.
                     hasfail = false;
-                    KBinInfoBuilder.AppendLine($"{KeyValue.Key}:{KeyValue.Value}");
+                    resultInfo.AppendLine($"{siteResult.Key}:{siteResult.Value}");
                     passSites = activeSites.ToArray();
                 }
             }
 
             if (hasfail)
             {
-                KBinInfoBuilder.AppendLine("PassSites:");
-                KBinInfoBuilder.AppendLine("FailSites:" + string.Join(",", failSites));
+                resultInfo.AppendLine("PassSites:");
+                resultInfo.AppendLine("FailSites:" + string.Join(",", failSites));
             }
             else
             {
-                KBinInfoBuilder.AppendLine("PassSites:" + string.Join(",", passSites));
-                KBinInfoBuilder.AppendLine("FailSites:");
+                resultInfo.AppendLine("PassSites:" + string.Join(",", passSites));
+                resultInfo.AppendLine("FailSites:");
             }
 
             // The binning info is looked up under the same name that is used as the fail bin.
-            var binInfo = context.FlowCatalog.GetBinningInfo(getName);
+            var binInfo = context.FlowCatalog.GetBinningInfo(binName);
             // The site states are updated before the sites are binned. Passing sites get the
             // flow's pass soft bin, and failing sites get the bin named after this test.
             context.Judger.UpdateSiteState(failSites, passSites);
-            LogRawText(KBinInfoBuilder.ToString());
+            LogRawText(resultInfo.ToString());
             LogBoolean(siteInfos, binInfo);
             context.BinHandler.Binning(passSites, context.FlowContext.PassSoftBin);
-            context.BinHandler.Binning(failSites, getName);
+            context.BinHandler.Binning(failSites, binName);
         }
 
         [IxvotorTestCase]
         public void DynamicPatUpdateTest(IFlowRunnerContext context)
         {
-            string getName = "API_DynamicPatUpdateTest";
+            string binName = "API_DynamicPatUpdateTest";
             var siteInfos = context.ChannelMapProvider.GetAllSiteInfos();        // 获取站点信息      
             List<int> activeSites = new List<int>();                 // 使能的工位
             // Both arrays start empty. One of them is replaced by the active-site list below, and
@@ -275,8 +275,8 @@ namespace Ixvotor.User.Program
             bool hasfail = false;
 
             // Save result's info.
-            StringBuilder KBinInfoBuilder = new StringBuilder();
-            KBinInfoBuilder.AppendLine($"{context.TestItemInfo.Name} Result: {Environment.NewLine}{DateTime.Now:yyyy/MM/dd HH:mm:ss.fff}{Environment.NewLine}{getName}:");
+            StringBuilder resultInfo = new StringBuilder();
+            resultInfo.AppendLine($"{context.TestItemInfo.Name} Result: {Environment.NewLine}{DateTime.Now:yyyy/MM/dd HH:mm:ss.fff}{Environment.NewLine}{binName}:");
 
 
             // Refresh pattern.
@@ -291,8 +291,8 @@ namespace Ixvotor.User.Program
             IxvotorSystem.TrimPatternCode.SendTrimInfo(patternName, new int[]{6,7}, context, true);
 
 
-            //Step1. Create a CurrentDynamicPatLoador
-            var CurrentDynamicPatLoador = base.PATTERN.CompareRamPat(context, patternName);
+            // Compares each site's pattern memory with the pattern; true where they match.
+            var siteResults = base.PATTERN.CompareRamPat(context, patternName);
 
 
 
@@ -304,11 +304,11 @@ namespace Ixvotor.User.Program
           
             // If the comparison returns no entries, hasfail stays false and passSites stays empty,
             // so no site is logged or binned as passing.
-            foreach (var KeyValue in CurrentDynamicPatLoador)  
+            foreach (var siteResult in siteResults)  
             {
-                if (!KeyValue.Value)
+                if (!siteResult.Value)
                 {
-                    KBinInfoBuilder.AppendLine($"{KeyValue.Key}:{KeyValue.Value}");
+                    resultInfo.AppendLine($"{siteResult.Key}:{siteResult.Value}");
                     // One false entry fails every active site together: the whole site list is
                     // copied into failSites and the loop stops, so later entries are neither
                     // checked nor logged.
@@ -318,7 +318,7 @@ namespace Ixvotor.User.Program
                 }
                 else
                 {
-                    KBinInfoBuilder.AppendLine($"{KeyValue.Key}:{KeyValue.Value}");
+                    resultInfo.AppendLine($"{siteResult.Key}:{siteResult.Value}");
                     passSites = activeSites.ToArray();
                     hasfail = false;
                 }
@@ -326,22 +326,22 @@ namespace Ixvotor.User.Program
 
             if (hasfail)
             {
-                KBinInfoBuilder.AppendLine("PassSites:");
-                KBinInfoBuilder.AppendLine("FailSites:" + string.Join(",", failSites));
+                resultInfo.AppendLine("PassSites:");
+                resultInfo.AppendLine("FailSites:" + string.Join(",", failSites));
             }
             else
             {
-                KBinInfoBuilder.AppendLine("PassSites:" + string.Join(",", passSites));
-                KBinInfoBuilder.AppendLine("FailSites:");
+                resultInfo.AppendLine("PassSites:" + string.Join(",", passSites));
+                resultInfo.AppendLine("FailSites:");
             }
 
 
-            var binInfo = context.FlowCatalog.GetBinningInfo(getName);
+            var binInfo = context.FlowCatalog.GetBinningInfo(binName);
             context.Judger.UpdateSiteState(failSites, passSites);
             LogBoolean(siteInfos, binInfo);
-            LogRawText(KBinInfoBuilder.ToString());
+            LogRawText(resultInfo.ToString());
             context.BinHandler.Binning(passSites, context.FlowContext.PassSoftBin);
-            context.BinHandler.Binning(failSites, getName);
+            context.BinHandler.Binning(failSites, binName);
         }
 
 
