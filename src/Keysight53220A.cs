@@ -122,7 +122,7 @@ namespace Ixvotor.User.Program
         }
         private double ReturnReadings()
         {
-            var Str = new StringBuilder(2048);
+            var reply = new StringBuilder(2048);
             var timeoutCount = 0;
             var count = 0;
             while (true)
@@ -132,9 +132,9 @@ namespace Ixvotor.User.Program
                 {
                     SendCmd("R?");
 
-                    // The %T format reads up to 2048 characters into Str. A failed read, such as no
-                    // reply within the VISA time-out, leaves Str empty and is reported as -2.
-                    Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048T", Str);
+                    // The %T format reads up to 2048 characters into reply. A failed read, such as
+                    // no reply within the VISA time-out, leaves reply empty and is reported as -2.
+                    Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048T", reply);
                     if (Globals.errorStatus < 0)
                         return -2;
                 }
@@ -145,17 +145,17 @@ namespace Ixvotor.User.Program
 
                 // A reply that does not start with '#' is not a definite-length block, so it is
                 // reported as -1 and not parsed.
-                if (Str[0] != '#')
+                if (reply[0] != '#')
                     return -1;
 
                 // The digit after '#' gives how many length digits follow, as in "#15..." where
                 // the single digit "5" is the byte count.
-                var digits = int.Parse(Str[1].ToString());
-                var bytes = int.Parse(Str.ToString().Substring(2, digits));
+                var digits = int.Parse(reply[1].ToString());
+                var bytes = int.Parse(reply.ToString().Substring(2, digits));
                 // A zero byte count means the counter has no reading yet, so the loop sends R?
                 // again and does not parse.
                 if (bytes > 0)
-                    return double.Parse(Str.ToString().Substring(2 + digits));
+                    return double.Parse(reply.ToString().Substring(2 + digits));
 
                 // Every ten empty replies in a row wait one second, so five such rounds (about 5 s
                 // plus I/O time) end in -3.
@@ -196,18 +196,18 @@ namespace Ixvotor.User.Program
         }
         private string GetData()
         {
-            var red = new StringBuilder(2048);
+            var reply = new StringBuilder(2048);
 
             try
             {
-                Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048T", red);
+                Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048T", reply);
                 if (Globals.errorStatus < 0)
                 {
                     return null;
                 }
 
                 // This drops the final character of the reply, which is the terminator.
-                return red.ToString().Remove(red.ToString().Length - 1, 1);
+                return reply.ToString().Remove(reply.ToString().Length - 1, 1);
             }
             catch (Exception)
             {

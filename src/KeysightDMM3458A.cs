@@ -202,11 +202,11 @@ namespace			Ixvotor.User.Program
 
 		private string GetData()
 		{
-			var red = new StringBuilder(2048);
+			var reply = new StringBuilder(2048);
 
 			try
 			{
-				Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048t", red);
+				Globals.errorStatus = visa32.viScanf(Globals.vi, "%2048t", reply);
 				if (Globals.errorStatus < 0)
 				{
 					return null;
@@ -214,7 +214,7 @@ namespace			Ixvotor.User.Program
 
 				// This removes the trailing terminator character. An empty reply would throw here,
 				// and the catch then returns null.
-				return red.ToString().Remove(red.ToString().Length - 1, 1);
+				return reply.ToString().Remove(reply.ToString().Length - 1, 1);
 			}
 			catch (Exception )
 			{

@@ -200,9 +200,9 @@ namespace Ixvotor.User.Program
 			try
 			{
 		
-				byte[] tmp = this.mbs.RawIO.Read(8);
-				Array.Reverse(tmp);
-				return BitConverter.ToDouble(tmp, 0);
+				byte[] raw = this.mbs.RawIO.Read(8);
+				Array.Reverse(raw);
+				return BitConverter.ToDouble(raw, 0);
 			}
 			catch (Exception exp)
 			{
@@ -228,23 +228,23 @@ namespace Ixvotor.User.Program
                 {
                     count = mc;
                 }
-                double[] tmp_result = new double[count];
+                double[] readings = new double[count];
                 for (int i = 0; i < count; i++)
                 {
-                    byte[] reg = this.mbs.RawIO.Read(8);
+                    byte[] raw = this.mbs.RawIO.Read(8);
                     // A raw read may return fewer than 8 bytes, so reading continues until one
                     // full double has arrived.
-                    while (reg.Length < 8)
+                    while (raw.Length < 8)
                     {
-                        int remain = 8 - reg.Length;
+                        int remain = 8 - raw.Length;
                         byte[] additional = this.mbs.RawIO.Read(remain);
-                        reg = reg.Concat(additional).ToArray();
+                        raw = raw.Concat(additional).ToArray();
                     }
-                    Array.Reverse(reg);
-                    tmp_result[i] = BitConverter.ToDouble(reg, 0);
+                    Array.Reverse(raw);
+                    readings[i] = BitConverter.ToDouble(raw, 0);
                 }
 
-                return tmp_result;
+                return readings;
             }
             catch (Exception exp)
             {
